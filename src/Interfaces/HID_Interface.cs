@@ -1,4 +1,3 @@
-using if_62056;
 using System.Threading.Tasks;
 
 namespace SmartView.Interfaces
