@@ -35,8 +35,27 @@ namespace SmartView
             this.labelCapacity = new System.Windows.Forms.Label();
             this.labelTime = new System.Windows.Forms.Label();
             this.buttonsPanel = new System.Windows.Forms.FlowLayoutPanel();
+            this.toolBar = new System.Windows.Forms.ToolStrip();
+            this.barOpen = new DevExpress.XtraBars.BarButtonItem();
+            this.barSave = new DevExpress.XtraBars.BarButtonItem();
+            this.barCorrect = new DevExpress.XtraBars.BarButtonItem();
+            this.barReport = new DevExpress.XtraBars.BarButtonItem();
+            this.tabs = new System.Windows.Forms.TabControl();
+            this.tabProfiles = new System.Windows.Forms.TabPage();
+            this.tabInc = new System.Windows.Forms.TabPage();
+            this.panelDeep = new System.Windows.Forms.FlowLayoutPanel();
+            this.labelDeep = new System.Windows.Forms.Label();
+            this.spinDeep = new DevExpress.XtraEditors.SpinEdit();
+            this.gridProfiles = new System.Windows.Forms.DataGridView();
+            this.gridReadings = new System.Windows.Forms.DataGridView();
+            this.gridInc = new System.Windows.Forms.DataGridView();
+            this.chartControl = new DevExpress.XtraCharts.ChartControl();
             this.devicePanel.SuspendLayout();
             this.tableInfo.SuspendLayout();
+            this.tabs.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.gridProfiles)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridReadings)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridInc)).BeginInit();
             this.SuspendLayout();
             // 
             // devicePanel
@@ -83,22 +102,130 @@ namespace SmartView
             this.buttonsPanel.Name = "buttonsPanel";
             this.buttonsPanel.Padding = new System.Windows.Forms.Padding(4);
             // 
+            // toolBar
+            // 
+            this.toolBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.barOpen, this.barSave, this.barCorrect, this.barReport });
+            this.toolBar.Name = "toolBar";
+            this.barOpen.Text = "Открыть";
+            this.barOpen.Click += new System.EventHandler(this.barOpen_Click);
+            this.barSave.Text = "Сохранить";
+            this.barSave.Click += new System.EventHandler(this.barSave_Click);
+            this.barCorrect.Text = "Коррекция глубин";
+            this.barCorrect.Click += new System.EventHandler(this.barCorrect_Click);
+            this.barReport.Text = "Отчёт";
+            this.barReport.Click += new System.EventHandler(this.barReport_Click);
+            // 
+            // tabs
+            // 
+            this.tabs.Controls.Add(this.tabProfiles);
+            this.tabs.Controls.Add(this.tabInc);
+            this.tabs.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabs.Name = "tabs";
+            this.tabProfiles.Controls.Add(this.chartControl);
+            this.tabProfiles.Controls.Add(this.gridReadings);
+            this.tabProfiles.Controls.Add(this.gridProfiles);
+            this.tabProfiles.Controls.Add(this.panelDeep);
+            this.tabProfiles.Name = "tabProfiles";
+            this.tabProfiles.Text = "Профили температуры";
+            this.tabInc.Controls.Add(this.gridInc);
+            this.tabInc.Name = "tabInc";
+            this.tabInc.Text = "Инклинометры";
+            // 
+            // panelDeep
+            // 
+            this.panelDeep.AutoSize = true;
+            this.panelDeep.Controls.Add(this.labelDeep);
+            this.panelDeep.Controls.Add(this.spinDeep);
+            this.panelDeep.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelDeep.Name = "panelDeep";
+            this.labelDeep.AutoSize = true;
+            this.labelDeep.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
+            this.labelDeep.Text = "Средняя температура ниже глубины, м:";
+            this.spinDeep.Name = "spinDeep";
+            this.spinDeep.Properties.IsFloatValue = true;
+            this.spinDeep.Properties.MaxValue = new decimal(new int[] { 1000, 0, 0, 0 });
+            this.spinDeep.EditValueChanged += new System.EventHandler(this.spinDeep_EditValueChanged);
+            // 
+            // gridProfiles
+            // 
+            this.gridProfiles.AllowUserToAddRows = false;
+            this.gridProfiles.AllowUserToDeleteRows = false;
+            this.gridProfiles.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.gridProfiles.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+                new System.Windows.Forms.DataGridViewCheckBoxColumn { HeaderText = "График" },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Цвет", ReadOnly = true },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Объект", ReadOnly = true },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "№ косы", ReadOnly = true },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Время", ReadOnly = true },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Датчиков", ReadOnly = true },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Средняя T, °C", ReadOnly = true },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Глубина 0 °C, м", ReadOnly = true }});
+            this.gridProfiles.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gridProfiles.Name = "gridProfiles";
+            this.gridProfiles.Size = new System.Drawing.Size(690, 200);
+            this.gridProfiles.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridProfiles_CellValueChanged);
+            this.gridProfiles.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridProfiles_CurrentCellDirtyStateChanged);
+            this.gridProfiles.SelectionChanged += new System.EventHandler(this.gridProfiles_SelectionChanged);
+            // 
+            // gridReadings
+            // 
+            this.gridReadings.AllowUserToAddRows = false;
+            this.gridReadings.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Глубина, м" },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "T, °C" }});
+            this.gridReadings.Dock = System.Windows.Forms.DockStyle.Left;
+            this.gridReadings.Name = "gridReadings";
+            this.gridReadings.ReadOnly = true;
+            this.gridReadings.Size = new System.Drawing.Size(220, 350);
+            // 
+            // gridInc
+            // 
+            this.gridInc.AllowUserToAddRows = false;
+            this.gridInc.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.gridInc.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Объект" },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "№" },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Время" },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "X" },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Y" },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Z" },
+                new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "T, °C" }});
+            this.gridInc.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gridInc.Name = "gridInc";
+            this.gridInc.ReadOnly = true;
+            // 
+            // chartControl
+            // 
+            this.chartControl.Diagram.AxisX.Reverse = true;
+            this.chartControl.Diagram.AxisX.Title.Text = "Глубина, м";
+            this.chartControl.Diagram.AxisY.Title.Text = "Температура, °C";
+            this.chartControl.Diagram.Rotated = true;
+            this.chartControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.chartControl.Name = "chartControl";
+            // 
             // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1000, 650);
+            this.Controls.Add(this.tabs);
             this.Controls.Add(this.devicePanel);
+            this.Controls.Add(this.toolBar);
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "SmartView";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.Load += new System.EventHandler(this.MainForm_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.gridProfiles)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridReadings)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridInc)).EndInit();
+            this.tabs.ResumeLayout(false);
             this.tableInfo.ResumeLayout(false);
             this.tableInfo.PerformLayout();
             this.devicePanel.ResumeLayout(false);
             this.devicePanel.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
         }
 
         private DevExpress.XtraBars.Docking.DockPanel devicePanel;
@@ -115,5 +242,20 @@ namespace SmartView
         internal System.Windows.Forms.Label labelCapacity;
         internal System.Windows.Forms.Label labelTime;
         private System.Windows.Forms.FlowLayoutPanel buttonsPanel;
+        private System.Windows.Forms.ToolStrip toolBar;
+        private DevExpress.XtraBars.BarButtonItem barOpen;
+        private DevExpress.XtraBars.BarButtonItem barSave;
+        internal DevExpress.XtraBars.BarButtonItem barCorrect;
+        private DevExpress.XtraBars.BarButtonItem barReport;
+        private System.Windows.Forms.TabControl tabs;
+        private System.Windows.Forms.TabPage tabProfiles;
+        private System.Windows.Forms.TabPage tabInc;
+        private System.Windows.Forms.FlowLayoutPanel panelDeep;
+        private System.Windows.Forms.Label labelDeep;
+        internal DevExpress.XtraEditors.SpinEdit spinDeep;
+        internal System.Windows.Forms.DataGridView gridProfiles;
+        internal System.Windows.Forms.DataGridView gridReadings;
+        internal System.Windows.Forms.DataGridView gridInc;
+        internal DevExpress.XtraCharts.ChartControl chartControl;
     }
 }

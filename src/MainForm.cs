@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using SmartView.Interfaces;
@@ -7,10 +12,16 @@ using SmartView.Interfaces.LowLevel;
 namespace SmartView
 {
     /// <summary>
-    /// The main window: the plugged device's description on the left, with the buttons of its jobs.
+    /// The main window: the plugged device's description on the left, with the buttons of its jobs;
+    /// the temperature profiles (list, readings of the current one, chart) and the inclinometer
+    /// samples on the right.
     /// </summary>
     public partial class MainForm : XtraForm
     {
+        /// <summary>Colours given in turn to profiles that have none of their own.</summary>
+        private static readonly Color[] palette = { Color.Red, Color.Blue, Color.Green, Color.Orange, Color.Purple, Color.Brown, Color.Teal, Color.Magenta };
+        internal readonly List<SampleTemp> samplesTemp = new List<SampleTemp>();
+        internal readonly List<SampleInc> samplesInc = new List<SampleInc>();
         private readonly string fileName;
         /// <summary>The interface of the plugged device, or null while none is plugged.</summary>
         internal Interface inter;
@@ -30,6 +41,8 @@ namespace SmartView
         private void MainForm_Load(object sender, EventArgs e)
         {
             new HID_Interface(this);
+            if (this.fileName != null)
+                this.OpenFile(this.fileName);
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -77,6 +90,169 @@ namespace SmartView
             value.AutoSize = true;
             this.tableInfo.Controls.Add(new Label { Text = caption, AutoSize = true });
             this.tableInfo.Controls.Add(value);
+        }
+
+        /// <summary>
+        /// Joins samples to the window's lists; a profile with no colour of its own (white) gets
+        /// the next one of the palette, and its series goes on the chart.
+        /// </summary>
+        internal void AddSamples(IEnumerable<SampleTemp> temps, IEnumerable<SampleInc> incs)
+        {
+            foreach (SampleTemp sample in temps ?? Enumerable.Empty<SampleTemp>())
+            {
+                if (sample.color.ToArgb() == Color.White.ToArgb())
+                    sample.color = palette[this.samplesTemp.Count % palette.Length];
+                this.samplesTemp.Add(sample);
+                this.chartControl.Series.Add(sample.Series);
+            }
+            this.samplesInc.AddRange(incs ?? Enumerable.Empty<SampleInc>());
+            this.RefreshProfiles();
+            this.gridInc.Rows.Clear();
+            foreach (SampleInc sample in this.samplesInc)
+                this.gridInc.Rows.Add(sample.NameObject, sample.NumInck, sample.Time.ToString("dd.MM.yyyy HH:mm"), sample.X, sample.Y, sample.Z, sample.Temp);
+        }
+
+        private void RefreshProfiles()
+        {
+            this.gridProfiles.Rows.Clear();
+            foreach (SampleTemp sample in this.samplesTemp)
+            {
+                DataGridViewRow row = new DataGridViewRow { Tag = sample };
+                row.CreateCells(this.gridProfiles, sample.enableGraph, "", sample.NameObject, sample.NumString,
+                    sample.Time.ToString("dd.MM.yyyy HH:mm"), sample.CountSens, sample.IntegralTemp, sample.T0Deep);
+                row.Cells[1].Style.BackColor = sample.color;
+                this.gridProfiles.Rows.Add(row);
+            }
+            this.chartControl.Refresh();
+        }
+
+        private void gridProfiles_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+            if (this.gridProfiles.IsCurrentCellDirty)
+                this.gridProfiles.CommitEdit(DataGridViewDataErrorContexts.Commit);
+        }
+
+        private void gridProfiles_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            SampleTemp sample = e.RowIndex < 0 ? null : this.gridProfiles.Rows[e.RowIndex].Tag as SampleTemp;
+            if (e.ColumnIndex != 0 || sample == null)
+                return;
+            sample.enableGraph = Equals(this.gridProfiles.Rows[e.RowIndex].Cells[0].Value, true);
+            this.chartControl.Refresh();
+        }
+
+        /// <summary>Shows the readings of the profile selected in the list.</summary>
+        private void gridProfiles_SelectionChanged(object sender, EventArgs e)
+        {
+            this.gridReadings.Rows.Clear();
+            if (this.gridProfiles.CurrentRow?.Tag is SampleTemp sample)
+                foreach (ZamerTemp zamer in sample.DataList)
+                    this.gridReadings.Rows.Add(zamer.Deep, zamer.Temp);
+        }
+
+        private void spinDeep_EditValueChanged(object sender, EventArgs e)
+        {
+            foreach (SampleTemp sample in this.samplesTemp)
+                sample.DeepIntegral = (float)this.spinDeep.Value;
+            this.RefreshProfiles();
+        }
+
+        /// <summary>Resamples the checked profiles onto the depths the user enters (ascending).</summary>
+        private void barCorrect_Click(object sender, EventArgs e)
+        {
+            BindingList<correctDeep> deeps = new BindingList<correctDeep>();
+            if (!this.EditList("Коррекция глубин, м", deeps, true) || deeps.Count == 0)
+                return;
+            foreach (SampleTemp sample in this.samplesTemp.Where(s => s.enableGraph))
+                sample.CorrectDeeps(deeps.ToList());
+            this.RefreshProfiles();
+        }
+
+        /// <summary>The report with the checked profiles on its chart.</summary>
+        internal Report BuildReport()
+        {
+            Report report = new Report();
+            report.XrChart1.Series.Clear();
+            report.XrChart1.Series.AddRange(this.samplesTemp.Where(s => s.enableGraph).Select(s => s.Series));
+            return report;
+        }
+
+        private void barReport_Click(object sender, EventArgs e)
+        {
+            this.BuildReport().ShowPreview();
+        }
+
+        /// <summary>
+        /// Measurement file: one entry a sample, 'T' (a profile) or 'I' (an inclinometer sample), the
+        /// length of its bytes (Int32, little-endian), then the bytes of its GetByteBuffer().
+        /// </summary>
+        internal void SaveFile(string path)
+        {
+            using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+            {
+                foreach (byte[] bytes in this.samplesTemp.Select(s => s.GetByteBuffer()))
+                {
+                    writer.Write((byte)'T');
+                    writer.Write(bytes.Length);
+                    writer.Write(bytes);
+                }
+                foreach (byte[] bytes in this.samplesInc.Select(s => s.GetByteBuffer()))
+                {
+                    writer.Write((byte)'I');
+                    writer.Write(bytes.Length);
+                    writer.Write(bytes);
+                }
+            }
+        }
+
+        /// <summary>Joins the samples of a measurement file to the window's; shows an error if it can't be read.</summary>
+        internal void OpenFile(string path)
+        {
+            List<SampleTemp> temps = new List<SampleTemp>();
+            List<SampleInc> incs = new List<SampleInc>();
+            try
+            {
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
+                    while (reader.BaseStream.Position < reader.BaseStream.Length)
+                    {
+                        char kind = (char)reader.ReadByte();
+                        byte[] bytes = reader.ReadBytes(reader.ReadInt32());
+                        if (kind == 'T')
+                            temps.Add(new SampleTemp(bytes, true, 8));
+                        else if (kind == 'I')
+                            incs.Add(new SampleInc(bytes, true));
+                        else
+                            throw new InvalidDataException("неизвестный тип записи");
+                    }
+            }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show("Не удалось открыть файл " + path + ": " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            this.AddSamples(temps, incs);
+        }
+
+        private void barOpen_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog { Filter = FileFilter })
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    this.OpenFile(dialog.FileName);
+        }
+
+        private void barSave_Click(object sender, EventArgs e)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = FileFilter })
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    this.SaveFile(dialog.FileName);
+        }
+
+        private const string FileFilter = "Замеры SmartView (*.smv)|*.smv|Все файлы|*.*";
+
+        private bool EditList(string title, IBindingList items, bool canAdd)
+        {
+            using (ListEditForm form = new ListEditForm(title, items, canAdd))
+                return form.ShowDialog(this) == DialogResult.OK;
         }
     }
 }

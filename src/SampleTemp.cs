@@ -342,7 +342,7 @@ namespace SmartView {
 		/// </summary>
 		public float T0Deep {
 			get {
-				for (int i = 0; i < DataList.Count - 2; i++) {
+				for (int i = 0; i < DataList.Count - 1; i++) {
 					if (dataList[i].Temp >= 0 && dataList[i + 1].Temp <= 0) {
 						float z1 = dataList[i].Deep;
 						float t1 = dataList[i].Temp;

@@ -124,10 +124,25 @@ namespace SmartView.Tests
         /// <summary>Answers the next dialog of type T, from within its modal loop.</summary>
         public static void Answer<T>(Action<T> answer) where T : Form
         {
+            Answer(f => f is T, f => answer((T)f));
+        }
+
+        /// <summary>Answers the next message box with this result, and gives its text.</summary>
+        public static void AnswerMessageBox(DialogResult result, Action<string> text)
+        {
+            Answer(f => f.GetType().Name == "MessageBoxForm", box =>
+            {
+                text(string.Concat(box.Controls.OfType<Label>().Select(l => l.Text)) + box.Text);
+                box.DialogResult = result;
+            });
+        }
+
+        static void Answer(Func<Form, bool> which, Action<Form> answer)
+        {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
             timer.Tick += (s, e) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && which(f));
                 if (dialog == null)
                     return;
                 timer.Dispose();
