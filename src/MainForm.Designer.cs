@@ -35,6 +35,14 @@ namespace SmartView
             this.labelCapacity = new System.Windows.Forms.Label();
             this.labelTime = new System.Windows.Forms.Label();
             this.buttonsPanel = new System.Windows.Forms.FlowLayoutPanel();
+            this.buttonTime = new DevExpress.XtraEditors.SimpleButton();
+            this.buttonProgramm = new DevExpress.XtraEditors.SimpleButton();
+            this.buttonRead = new DevExpress.XtraEditors.SimpleButton();
+            this.buttonErase = new DevExpress.XtraEditors.SimpleButton();
+            this.buttonCurrent = new DevExpress.XtraEditors.SimpleButton();
+            this.buttonLora = new DevExpress.XtraEditors.SimpleButton();
+            this.buttonNB = new DevExpress.XtraEditors.SimpleButton();
+            this.buttonCatalog = new DevExpress.XtraEditors.SimpleButton();
             this.toolBar = new System.Windows.Forms.ToolStrip();
             this.barOpen = new DevExpress.XtraBars.BarButtonItem();
             this.barSave = new DevExpress.XtraBars.BarButtonItem();
@@ -97,10 +105,51 @@ namespace SmartView
             // 
             // buttonsPanel
             // 
+            this.buttonsPanel.Controls.AddRange(new System.Windows.Forms.Control[] {
+                this.buttonTime,
+                this.buttonProgramm,
+                this.buttonRead,
+                this.buttonErase,
+                this.buttonCurrent,
+                this.buttonLora,
+                this.buttonNB,
+                this.buttonCatalog});
             this.buttonsPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonsPanel.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.buttonsPanel.Name = "buttonsPanel";
             this.buttonsPanel.Padding = new System.Windows.Forms.Padding(4);
+            this.buttonTime.Name = "buttonTime";
+            this.buttonTime.Size = new System.Drawing.Size(240, 27);
+            this.buttonTime.Text = "Установить время ПК";
+            this.buttonTime.Click += new System.EventHandler(this.buttonTime_Click);
+            this.buttonProgramm.Name = "buttonProgramm";
+            this.buttonProgramm.Size = new System.Drawing.Size(240, 27);
+            this.buttonProgramm.Text = "Программа записи";
+            this.buttonProgramm.Click += new System.EventHandler(this.buttonProgramm_Click);
+            this.buttonRead.Name = "buttonRead";
+            this.buttonRead.Size = new System.Drawing.Size(240, 27);
+            this.buttonRead.Text = "Считать память";
+            this.buttonRead.Click += new System.EventHandler(this.buttonRead_Click);
+            this.buttonErase.Name = "buttonErase";
+            this.buttonErase.Size = new System.Drawing.Size(240, 27);
+            this.buttonErase.Text = "Очистить память";
+            this.buttonErase.Click += new System.EventHandler(this.buttonErase_Click);
+            this.buttonCurrent.Name = "buttonCurrent";
+            this.buttonCurrent.Size = new System.Drawing.Size(240, 27);
+            this.buttonCurrent.Text = "Текущий замер";
+            this.buttonCurrent.Click += new System.EventHandler(this.buttonCurrent_Click);
+            this.buttonLora.Name = "buttonLora";
+            this.buttonLora.Size = new System.Drawing.Size(240, 27);
+            this.buttonLora.Text = "Настройки LoRa";
+            this.buttonLora.Click += new System.EventHandler(this.buttonLora_Click);
+            this.buttonNB.Name = "buttonNB";
+            this.buttonNB.Size = new System.Drawing.Size(240, 27);
+            this.buttonNB.Text = "Настройки NB-IoT";
+            this.buttonNB.Click += new System.EventHandler(this.buttonNB_Click);
+            this.buttonCatalog.Name = "buttonCatalog";
+            this.buttonCatalog.Size = new System.Drawing.Size(240, 27);
+            this.buttonCatalog.Text = "Каталог объектов";
+            this.buttonCatalog.Click += new System.EventHandler(this.buttonCatalog_Click);
             // 
             // toolBar
             // 
@@ -164,7 +213,7 @@ namespace SmartView
             this.gridProfiles.Name = "gridProfiles";
             this.gridProfiles.Size = new System.Drawing.Size(690, 200);
             this.gridProfiles.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridProfiles_CellValueChanged);
-            this.gridProfiles.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridProfiles_CurrentCellDirtyStateChanged);
+            this.gridProfiles.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridProfiles_CellContentClick);
             this.gridProfiles.SelectionChanged += new System.EventHandler(this.gridProfiles_SelectionChanged);
             // 
             // gridReadings
@@ -242,6 +291,14 @@ namespace SmartView
         internal System.Windows.Forms.Label labelCapacity;
         internal System.Windows.Forms.Label labelTime;
         private System.Windows.Forms.FlowLayoutPanel buttonsPanel;
+        internal DevExpress.XtraEditors.SimpleButton buttonTime;
+        internal DevExpress.XtraEditors.SimpleButton buttonProgramm;
+        internal DevExpress.XtraEditors.SimpleButton buttonRead;
+        internal DevExpress.XtraEditors.SimpleButton buttonErase;
+        internal DevExpress.XtraEditors.SimpleButton buttonCurrent;
+        internal DevExpress.XtraEditors.SimpleButton buttonLora;
+        internal DevExpress.XtraEditors.SimpleButton buttonNB;
+        internal DevExpress.XtraEditors.SimpleButton buttonCatalog;
         private System.Windows.Forms.ToolStrip toolBar;
         private DevExpress.XtraBars.BarButtonItem barOpen;
         private DevExpress.XtraBars.BarButtonItem barSave;

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraSplashScreen;
 using SmartView.Interfaces;
 using SmartView.Interfaces.LowLevel;
 
@@ -78,11 +79,97 @@ namespace SmartView
             this.labelRecords.Text = on ? device.CountRecords + " из " + device.FullRecords + ", свободно " + device.EmptyRecordsPercent.ToString("0.#") + " %" : "";
             this.labelMemory.Text = device?.MemoryStr;
             this.labelCapacity.Text = device?.CapacityStr;
+            this.buttonTime.Enabled = this.buttonRead.Enabled = this.buttonErase.Enabled = this.buttonCurrent.Enabled = on;
+            this.buttonProgramm.Enabled = on && (this.inter.IsLogger || this.inter.IsInclinometr);
+            this.buttonLora.Enabled = on && this.inter.DeviceType == Device.DeviceTypeEnum.logger_lora;
+            this.buttonNB.Enabled = on && this.inter.DeviceType == Device.DeviceTypeEnum.logger_nb;
+            this.buttonCatalog.Enabled = on && this.inter.IsReader;
         }
 
         private void ShowTime(DateTime time)
         {
             this.labelTime.Text = time == new DateTime() ? "" : time.ToString("dd.MM.yyyy HH:mm:ss");
+        }
+
+        /// <summary>Sets the device clock to the PC's time and shows the time read back.</summary>
+        private async void buttonTime_Click(object sender, EventArgs e)
+        {
+            if (await this.inter.SetDeviceTime(DateTime.Now))
+                this.ShowTime(await this.inter.GetDeviceTime());
+        }
+
+        private async void buttonProgramm_Click(object sender, EventArgs e)
+        {
+            LoggerProgramm programm = await this.inter.GetDeviceProgramm();
+            if (programm == null)
+                return;
+            using (EditeTimeProgrammForm form = new EditeTimeProgrammForm { TypeDevice = this.inter.DeviceType, Programm = programm })
+                if (form.ShowDialog(this) == DialogResult.OK)
+                    await this.inter.SetDeviceProgram(form.Programm);
+        }
+
+        /// <summary>Downloads the device memory, showing its progress, and joins the samples to the lists.</summary>
+        private async void buttonRead_Click(object sender, EventArgs e)
+        {
+            Interface inter = this.inter;
+            SplashScreenManager.ShowForm(new SplashScreen1(inter, (int)inter.device.CountRecords));
+            try
+            {
+                if (inter.IsInclinometr)
+                    this.AddSamples(null, await inter.GetMemoryIncData());
+                else
+                    this.AddSamples(await inter.GetMemoryTempData(inter.device.VersionProtocol), null);
+            }
+            finally
+            {
+                SplashScreenManager.CloseForm();
+            }
+        }
+
+        private async void buttonErase_Click(object sender, EventArgs e)
+        {
+            if (XtraMessageBox.Show("Очистить память устройства?", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
+            if (await this.inter.EraseDeviceMemory() && await this.inter.GetDeviceInfo())
+                this.ShowDevice(this.inter.device);
+        }
+
+        private async void buttonCurrent_Click(object sender, EventArgs e)
+        {
+            if (this.inter.IsInclinometr)
+            {
+                SampleInc sample = await this.inter.GetCurrentInc();
+                if (sample != null)
+                    this.AddSamples(null, new[] { sample });
+            }
+            else
+            {
+                SampleTemp sample = await this.inter.GetCurrentTemp();
+                if (sample != null)
+                    this.AddSamples(new[] { sample }, null);
+            }
+        }
+
+        private async void buttonLora_Click(object sender, EventArgs e)
+        {
+            LoraConfig config = await this.inter.GetLoraConfig();
+            if (config != null && this.EditList("Настройки LoRa", new BindingList<LoraConfig> { config }, false))
+                await this.inter.SetLoraConfig(config);
+        }
+
+        private async void buttonNB_Click(object sender, EventArgs e)
+        {
+            NBConfig config = await this.inter.GetNBConfig();
+            if (config != null && this.EditList("Настройки NB-IoT", new BindingList<NBConfig> { config }, false))
+                await this.inter.SetNBConfig(config);
+        }
+
+        /// <summary>Reads the reader's catalog of object names; the names edited are written back.</summary>
+        private async void buttonCatalog_Click(object sender, EventArgs e)
+        {
+            List<CatalogItem> catalog = await this.inter.GetCatalog();
+            if (catalog != null && this.EditList("Каталог объектов", new BindingList<CatalogItem>(catalog), false))
+                await this.inter.SetCatalog(catalog);
         }
 
         private void AddInfoRow(string caption, Control value)
@@ -93,14 +180,15 @@ namespace SmartView
         }
 
         /// <summary>
-        /// Joins samples to the window's lists; a profile with no colour of its own (white) gets
-        /// the next one of the palette, and its series goes on the chart.
+        /// Joins samples to the window's lists; a profile with no colour of its own (empty, as from
+        /// the device, or white, as made here) gets the next one of the palette, and its series goes
+        /// on the chart.
         /// </summary>
         internal void AddSamples(IEnumerable<SampleTemp> temps, IEnumerable<SampleInc> incs)
         {
             foreach (SampleTemp sample in temps ?? Enumerable.Empty<SampleTemp>())
             {
-                if (sample.color.ToArgb() == Color.White.ToArgb())
+                if (sample.color.A == 0 || sample.color.ToArgb() == Color.White.ToArgb())
                     sample.color = palette[this.samplesTemp.Count % palette.Length];
                 this.samplesTemp.Add(sample);
                 this.chartControl.Series.Add(sample.Series);
@@ -126,10 +214,11 @@ namespace SmartView
             this.chartControl.Refresh();
         }
 
-        private void gridProfiles_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        /// <summary>Commits a click on a check at once, so that its profile shows or hides.</summary>
+        private void gridProfiles_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (this.gridProfiles.IsCurrentCellDirty)
-                this.gridProfiles.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            if (e.ColumnIndex == 0)
+                this.gridProfiles.EndEdit();
         }
 
         private void gridProfiles_CellValueChanged(object sender, DataGridViewCellEventArgs e)

@@ -48,7 +48,7 @@ namespace SmartView.Tests
                     finally
                     {
                         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                            form.Dispose();
+                            form.Close();
                         done.Set();
                     }
                 });
@@ -119,6 +119,25 @@ namespace SmartView.Tests
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>
+        /// Opens the main window with a device of this product ID plugged that answers the
+        /// description request with this packet, the clock request and the given lines; waits
+        /// until the window shows the device.
+        /// </summary>
+        public static MainForm Plugged(int pid, byte[] description, params string[] lines)
+        {
+            Device(pid, new[] { Reply(0x80, description), Reply(0x81, Report(0x01, 5, 14, 30, 0, 14, 12, 26)) }.Concat(lines).ToArray());
+            MainForm form = Open(new MainForm());
+            WaitFor(() => form.labelTime.Text != "");
+            return form;
+        }
+
+        /// <summary>The command bytes (index 1) of the reports written so far.</summary>
+        public static byte[] Commands()
+        {
+            return Written().Select(r => r[1]).ToArray();
         }
 
         /// <summary>Answers the next dialog of type T, from within its modal loop.</summary>

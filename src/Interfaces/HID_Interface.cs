@@ -61,13 +61,13 @@ namespace SmartView.Interfaces
                 else if (PID == PID_inclinometr)
                     return Device.DeviceTypeEnum.inclinometr;
                 else if (PID == PID_inclinometr_nb)
-                    return Device.DeviceTypeEnum.logger_nb;
+                    return Device.DeviceTypeEnum.inclinometr_nb;
                 else if (PID == PID_inclinometr_lora)
-                    return Device.DeviceTypeEnum.logger_lora;
+                    return Device.DeviceTypeEnum.inclinometr_lora;
                 else if (PID == PID_inclinometr_ble)
-                    return Device.DeviceTypeEnum.logger_ble;
+                    return Device.DeviceTypeEnum.inclinometr_ble;
                 else if (PID == PID_inclinometr_nbfi)
-                    return Device.DeviceTypeEnum.logger_nbfi;
+                    return Device.DeviceTypeEnum.inclinometr_nbfi;
                 else if (PID == PID_inclinometr_wire)
                     return Device.DeviceTypeEnum.inclinometr_wire;
                 else

@@ -53,8 +53,7 @@ namespace DevExpress.XtraLayout
                     Text = item.Text,
                     AutoEllipsis = true,
                     Bounds = new Rectangle(Root.Padding.Left + item.Location.X + 2, item.Control.Top + 3, item.TextSize.Width, 18),
-                    Enabled = item.Enabled,
-                    Visible = item.Control.Visible
+                    Enabled = item.Enabled
                 };
                 Controls.Add(item.Caption);
             }
