@@ -23,6 +23,7 @@ namespace SmartView
         private static readonly Color[] palette = { Color.Red, Color.Blue, Color.Green, Color.Orange, Color.Purple, Color.Brown, Color.Teal, Color.Magenta };
         internal readonly List<SampleTemp> samplesTemp = new List<SampleTemp>();
         internal readonly List<SampleInc> samplesInc = new List<SampleInc>();
+        private const string FileFilter = "Замеры SmartView (*.smv)|*.smv|Все файлы|*.*";
         private readonly string fileName;
         /// <summary>The interface of the plugged device, or null while none is plugged.</summary>
         internal Interface inter;
@@ -277,21 +278,15 @@ namespace SmartView
         /// </summary>
         internal void SaveFile(string path)
         {
+            var entries = this.samplesTemp.Select(s => (kind: 'T', bytes: s.GetByteBuffer()))
+                .Concat(this.samplesInc.Select(s => (kind: 'I', bytes: s.GetByteBuffer())));
             using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
-            {
-                foreach (byte[] bytes in this.samplesTemp.Select(s => s.GetByteBuffer()))
+                foreach (var entry in entries)
                 {
-                    writer.Write((byte)'T');
-                    writer.Write(bytes.Length);
-                    writer.Write(bytes);
+                    writer.Write((byte)entry.kind);
+                    writer.Write(entry.bytes.Length);
+                    writer.Write(entry.bytes);
                 }
-                foreach (byte[] bytes in this.samplesInc.Select(s => s.GetByteBuffer()))
-                {
-                    writer.Write((byte)'I');
-                    writer.Write(bytes.Length);
-                    writer.Write(bytes);
-                }
-            }
         }
 
         /// <summary>Joins the samples of a measurement file to the window's; shows an error if it can't be read.</summary>
@@ -335,8 +330,6 @@ namespace SmartView
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                     this.SaveFile(dialog.FileName);
         }
-
-        private const string FileFilter = "Замеры SmartView (*.smv)|*.smv|Все файлы|*.*";
 
         private bool EditList(string title, IBindingList items, bool canAdd)
         {
