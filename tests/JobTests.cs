@@ -268,7 +268,7 @@ namespace SmartView.Tests
                 {
                     Ui.Device(type.Key);
                     MainForm form = type.Value == Device.DeviceTypeEnum.error ? Ui.Open(new MainForm()) : Ui.Plugged(type.Key, logger36);
-                    Assert.Equal(type.Value, new[] { form.inter?.DeviceType ?? Device.DeviceTypeEnum.error }.Single());
+                    Assert.Equal(type.Value, form.inter?.DeviceType ?? Device.DeviceTypeEnum.error);
                     form.Close();
                 }
             });

@@ -151,7 +151,7 @@ namespace DevExpress.XtraReports.UI
         public void EndInit() { }
 
         /// <summary>Opens a window that draws the report's charts.</summary>
-        public Form ShowPreview()
+        public void ShowPreview()
         {
             Form preview = new Form { Text = "Предварительный просмотр", Size = new Size(500, 700) };
             foreach (XRChart chart in Bands.SelectMany(b => b.Controls).OfType<XRChart>())
@@ -161,7 +161,6 @@ namespace DevExpress.XtraReports.UI
                 preview.Controls.Add(control);
             }
             preview.Show();
-            return preview;
         }
     }
 }
