@@ -173,7 +173,19 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors
 {
-    public class XtraForm : Form { }
+    /// <summary>
+    /// A form whose client size stays as set when a caption comes later (designer code sets Text
+    /// after ClientSize): Windows keeps it, Mono would take the caption's height from it.
+    /// </summary>
+    public class XtraForm : Form
+    {
+        protected override void OnTextChanged(EventArgs e)
+        {
+            Size client = ClientSize;
+            base.OnTextChanged(e);
+            ClientSize = client;
+        }
+    }
 
     public class SimpleButton : Button { }
 
