@@ -119,7 +119,7 @@ namespace SmartView
                 if (inter.IsInclinometr)
                     this.AddSamples(null, await inter.GetMemoryIncData());
                 else
-                    this.AddSamples(await inter.GetMemoryTempData(inter.device.VersionProtocol), null);
+                    this.AddSamples(await inter.GetMemoryTempData(inter.device.VersionProtocol), null, true);
             }
             finally
             {
@@ -147,7 +147,7 @@ namespace SmartView
             {
                 SampleTemp sample = await this.inter.GetCurrentTemp();
                 if (sample != null)
-                    this.AddSamples(new[] { sample }, null);
+                    this.AddSamples(new[] { sample }, null, true);
             }
         }
 
@@ -183,12 +183,14 @@ namespace SmartView
         /// <summary>
         /// Joins samples to the window's lists; a profile with no colour of its own (empty, as from
         /// the device, or white, as made here) gets the next one of the palette, and its series goes
-        /// on the chart.
+        /// on the chart. A profile from the device takes the depth set in the window.
         /// </summary>
-        internal void AddSamples(IEnumerable<SampleTemp> temps, IEnumerable<SampleInc> incs)
+        internal void AddSamples(IEnumerable<SampleTemp> temps, IEnumerable<SampleInc> incs, bool fromDevice = false)
         {
             foreach (SampleTemp sample in temps ?? Enumerable.Empty<SampleTemp>())
             {
+                if (fromDevice)
+                    sample.DeepIntegral = (float)this.spinDeep.Value;
                 if (sample.color.A == 0 || sample.color.ToArgb() == Color.White.ToArgb())
                     sample.color = palette[this.samplesTemp.Count % palette.Length];
                 this.samplesTemp.Add(sample);

@@ -66,7 +66,7 @@ namespace SmartView.Tests
         [Fact]
         public void TheProgrammIsEditedInItsDialogAndWrittenBack()
         {
-            byte[] reply = Ui.Report(0x02, 5, 14, 30, 0, 14, 12, 26, 0, 8, 15, 0, 20, 6, 30, 0, 0x22, 4);
+            byte[] reply = Ui.Report(0x02, 5, 14, 30, 0, 14, 12, 26, 0, 8, 15, 0, 20, 6, 30, 0, 0x22, 0);
             cp1251.GetBytes("Скв. 5").CopyTo(reply, 21);
             reply[53] = 1;
             Ui.Run(() =>
@@ -76,14 +76,17 @@ namespace SmartView.Tests
                 Ui.Answer<EditeTimeProgrammForm>(dialog =>
                 {
                     shown = dialog.Programm;
+                    // An interval typed over the 1 the box already showed; under Mono its Value misses this edit.
+                    Control spin = (Control)typeof(EditeTimeProgrammForm).GetField("spinEdit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    spin.Controls.OfType<TextBox>().Single().Text = "4";
                     dialog.AcceptButton.PerformClick();
                 });
                 form.buttonProgramm.PerformClick();
                 Ui.WaitFor(() => Ui.Commands().Length == 4);
-                Assert.Equal(new object[] { true, LoggerProgramm.MaskType.day, (byte)5, new DateTime(2030, 6, 20, 8, 15, 0), false, "Скв. 5" },
+                Assert.Equal(new object[] { true, LoggerProgramm.MaskType.day, (byte)1, new DateTime(2030, 6, 20, 8, 15, 0), false, "Скв. 5" },
                     new object[] { shown.EnableProgramm, shown.maskType, shown.counter, shown.Start, shown.EnableRadioProgramm, shown.NameObject.TrimEnd('\0') });
                 byte[] written = Ui.Written()[3];
-                Assert.Equal(new byte[] { 0x02, 8, 15, 0, 20, 6, 30, 4, 8, 15, 0, 20, 6, 30, 4, 0x22, 4 }, written.Skip(1).Take(17));
+                Assert.Equal(new byte[] { 0x02, 8, 15, 0, 20, 6, 30, 4, 8, 15, 0, 20, 6, 30, 4, 0x22, 3 }, written.Skip(1).Take(17));
                 Assert.Equal(cp1251.GetBytes("Скв. 5"), written.Skip(18).Take(6));
                 Assert.Equal(1, written[50]);
             });
@@ -99,8 +102,10 @@ namespace SmartView.Tests
                     .Concat(Slices(0x0A, Record("Скв. 2", 9, 8, 1, 3, 2, 1, 3, 0.25f))).ToArray();
                 MainForm form = Ui.Plugged(22352, logger36, new[] { Ui.Reply(0x8A, packets[0]) }
                     .Concat(packets.Skip(1).Select(p => Ui.Reply(0x8B, p))).Concat(new[] { "8B:" }).ToArray());
+                form.spinDeep.EditValue = 2m;
                 form.buttonRead.PerformClick();
                 Ui.WaitFor(() => form.samplesTemp.Count == 2);
+                Assert.Equal(new[] { 2f, 2f }, form.samplesTemp.Select(s => s.DeepIntegral));
                 Assert.Equal(new[] { "Скв. 1 10.12.2026 12:00: 1 2.5;2 -1.5;3 -3", "Скв. 2 10.12.2026 09:00: 1 3;2 1;3 0.25" }, form.samplesTemp.Select(Readings));
                 Assert.Equal(new byte[] { 0x80, 0x81, 0x8A, 0x8B, 0x8B, 0x8B, 0x8B }, Ui.Commands());
                 Assert.All(Ui.Written().Skip(3), ack => Assert.Equal(1, ack[2]));

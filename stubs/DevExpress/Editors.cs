@@ -234,10 +234,13 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemSpinEdit Properties { get; }
         public object StyleController { get; set; }
-        /// <summary>The value, kept inside MinValue..MaxValue as the spin box allows no other.</summary>
+        /// <summary>
+        /// The number the box shows, kept inside MinValue..MaxValue as the spin box allows no other.
+        /// Its text is taken first: under Mono, Value misses an edit typed over the same number.
+        /// </summary>
         public object EditValue
         {
-            get { return Value; }
+            get { ValidateEditText(); return Value; }
             set { Value = Math.Max(Minimum, Math.Min(Maximum, Convert.ToDecimal(value))); }
         }
         public event EventHandler EditValueChanged { add { ValueChanged += value; } remove { ValueChanged -= value; } }
