@@ -168,8 +168,8 @@ namespace SmartView
             get
             {
                 // In month mode the day is capped at 28, so the built date exists in every month.
-                // For example, day 31 becomes day 28.
-                int day = (this.comboBoxEdit.SelectedIndex == 3 && this.timeEdit.Time.Day > 28) ? 28 : this.timeEdit.Time.Day;
+                // For example, day 31 becomes day 28. Other modes take the current day.
+                int day = this.comboBoxEdit.SelectedIndex != 3 ? DateTime.Now.Day : (this.timeEdit.Time.Day > 28 ? 28 : this.timeEdit.Time.Day);
                 // Year and month always come from the current date, and seconds are dropped. Only
                 // the day (in month mode), hour and minute come from the editor.
                 DateTime value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, day, this.timeEdit.Time.Hour, this.timeEdit.Time.Minute, 0 );
@@ -177,9 +177,8 @@ namespace SmartView
             }
             set
             {
-                // Only the time of day is loaded back, so the day from a month-mode schedule is
-                // not restored when the form opens.
-                this.timeEdit.EditValue = value.TimeOfDay;
+                // The whole date is loaded, so the day of a month-mode schedule is kept.
+                this.timeEdit.EditValue = value;
             }
         }
 
@@ -188,7 +187,7 @@ namespace SmartView
             this.layoutControlItem4.Enabled = this.toggleSwitchProgramm.IsOn;
             this.layoutControlItem1.Enabled = this.toggleSwitchProgramm.IsOn;
             this.layoutControlItem2.Enabled = this.toggleSwitchProgramm.IsOn;
-            this.layoutTime.Enabled = this.toggleSwitchProgramm.IsOn;
+            this.layoutTime.Enabled = this.toggleSwitchProgramm.IsOn && this.comboBoxEdit.SelectedIndex != 0;
             this.layoutControlItem7.Enabled = this.toggleSwitchProgramm.IsOn;
         }
 
@@ -201,7 +200,7 @@ namespace SmartView
             this.layoutControlItem4.Enabled = this.toggleSwitchProgramm.IsOn;
             this.layoutControlItem1.Enabled = this.toggleSwitchProgramm.IsOn;
             this.layoutControlItem2.Enabled = this.toggleSwitchProgramm.IsOn;
-            this.layoutTime.Enabled = this.toggleSwitchProgramm.IsOn;
+            this.layoutTime.Enabled = this.toggleSwitchProgramm.IsOn && this.comboBoxEdit.SelectedIndex != 0;
             this.layoutControlItem7.Enabled = this.toggleSwitchProgramm.IsOn;
         }
 

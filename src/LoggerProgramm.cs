@@ -101,7 +101,7 @@ namespace SmartView
         {
             get
             {
-                return ascii.GetString(nameObjectByte);
+                return ascii.GetString(nameObjectByte).TrimEnd('\0');
             }
             set
             {

@@ -258,7 +258,7 @@ namespace SmartView {
 		public List<ZamerTemp> dataList = new List<ZamerTemp>();
 
 		public SampleTemp() {
-			series = new Series("", DevExpress.XtraCharts.ViewType.ScatterLine);
+			series = null;
 			intColor = Color.White;
 			enable = false;
 			NameObject = string.Empty;
@@ -290,7 +290,7 @@ namespace SmartView {
 				for (int i = 0; i < 32; i++) {
 					nameObjectByte[i] = buffer[i + 5];
 				}
-				numString = BitConverter.ToUInt16(buffer, 32 + 5);
+				numString = BitConverter.ToUInt32(buffer, 32 + 5);
 				countSens = BitConverter.ToUInt16(buffer, 36 + 5);
 				time = new DateTime(BitConverter.ToInt64(buffer, 38 + 5));
 				for (int i = 0; i < countSens; i++) {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraSplashScreen;
 using SmartView.Interfaces;
@@ -44,6 +45,12 @@ namespace SmartView.Tests
                 .ToArray();
         }
 
+        /// <summary>Makes a request that gets no reply time out after about a second instead of a minute.</summary>
+        static void TimeOutSoon(MainForm form)
+        {
+            typeof(Interface).GetField("watchDogTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form.inter, 1);
+        }
+
         static string Readings(SampleTemp sample)
         {
             return sample.NameObject + " " + sample.Time.ToString("dd.MM.yyyy HH:mm") + ": " + string.Join(";", sample.DataList.Select(z => z.Deep + " " + z.Temp));
@@ -66,25 +73,32 @@ namespace SmartView.Tests
         [Fact]
         public void TheProgrammIsEditedInItsDialogAndWrittenBack()
         {
-            byte[] reply = Ui.Report(0x02, 5, 14, 30, 0, 14, 12, 26, 0, 8, 15, 0, 20, 6, 30, 0, 0x22, 0);
+            // A monthly programm at 14:30 on day 31.
+            byte[] reply = Ui.Report(0x02, 5, 14, 30, 0, 31, 10, 26, 0, 8, 15, 0, 20, 6, 30, 0, 0x23, 0);
             cp1251.GetBytes("Скв. 5").CopyTo(reply, 21);
             reply[53] = 1;
             Ui.Run(() =>
             {
                 MainForm form = Ui.Plugged(22352, logger36, Ui.Reply(0x82, reply), Ui.Reply(0x02, Ui.Report(0x82)));
                 LoggerProgramm shown = null;
+                DateTime daily = new DateTime();
                 Ui.Answer<EditeTimeProgrammForm>(dialog =>
                 {
+                    Func<string, Control> field = name => (Control)typeof(EditeTimeProgrammForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
                     shown = dialog.Programm;
+                    // Switched to a daily programm, which takes today's date.
+                    ((ComboBox)field("comboBoxEdit")).SelectedIndex = 2;
+                    daily = dialog.Programm.dateTime;
                     // An interval typed over the 1 the box already showed; under Mono its Value misses this edit.
-                    Control spin = (Control)typeof(EditeTimeProgrammForm).GetField("spinEdit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                    spin.Controls.OfType<TextBox>().Single().Text = "4";
+                    field("spinEdit").Controls.OfType<TextBox>().Single().Text = "4";
                     dialog.AcceptButton.PerformClick();
                 });
                 form.buttonProgramm.PerformClick();
                 Ui.WaitFor(() => Ui.Commands().Length == 4);
-                Assert.Equal(new object[] { true, LoggerProgramm.MaskType.day, (byte)1, new DateTime(2030, 6, 20, 8, 15, 0), false, "Скв. 5" },
-                    new object[] { shown.EnableProgramm, shown.maskType, shown.counter, shown.Start, shown.EnableRadioProgramm, shown.NameObject.TrimEnd('\0') });
+                DateTime today = DateTime.Today;
+                Assert.Equal(new object[] { true, LoggerProgramm.MaskType.month, new DateTime(today.Year, today.Month, 28, 14, 30, 0), (byte)1, new DateTime(2030, 6, 20, 8, 15, 0), false, "Скв. 5" },
+                    new object[] { shown.EnableProgramm, shown.maskType, shown.dateTime, shown.counter, shown.Start, shown.EnableRadioProgramm, shown.NameObject.TrimEnd('\0') });
+                Assert.Equal(today.AddHours(14.5), daily);
                 byte[] written = Ui.Written()[3];
                 Assert.Equal(new byte[] { 0x02, 8, 15, 0, 20, 6, 30, 4, 8, 15, 0, 20, 6, 30, 4, 0x22, 3 }, written.Skip(1).Take(17));
                 Assert.Equal(cp1251.GetBytes("Скв. 5"), written.Skip(18).Take(6));
@@ -186,7 +200,7 @@ namespace SmartView.Tests
                 {
                     DataGridViewRow row = dialog.grid.Rows[0];
                     shown = (LoraConfig)row.DataBoundItem;
-                    row.Cells["AppKey"].Value = "00112233445566778899AABBCCDDEEFF";
+                    row.Cells["AppKey"].Value = "00112233445566778899aabbccddeeff";
                     row.Cells["Rx_Delay"].Value = (ushort)2000;
                     dialog.AcceptButton.PerformClick();
                 });
@@ -198,6 +212,15 @@ namespace SmartView.Tests
                 Assert.Equal(new byte[] { 0x02, 0x00, 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88, 0x99, 0xAA, 0xBB, 0xCC, 0xDD, 0xEE, 0xFF }, written[0].Skip(2).Take(17));
                 Assert.Equal(new byte[] { 0x0A, 0xD0, 0x07 }, written[1].Skip(2).Take(3));
                 Assert.Equal(new byte[] { 0x0B, 0x88, 0x13 }, written[2].Skip(2).Take(3));
+
+                // A key of an odd length is refused with an error, and nothing is written.
+                string error = null;
+                Ui.AnswerMessageBox(DialogResult.OK, text => error = text);
+                Task<bool> odd = form.inter.SetLoraConfig(new LoraConfig { AppKey = "ABC" });
+                Ui.WaitFor(() => odd.IsCompleted);
+                Assert.False(odd.Result);
+                Assert.NotNull(error);
+                Assert.Equal(3, Ui.Commands().Count(c => c == 0x07));
             });
         }
 
@@ -210,11 +233,10 @@ namespace SmartView.Tests
                 report[2] = (byte)(text.Length + 1);
                 return report;
             };
+            string read = Ui.Reply(0x87, chunk(1, "internet"), chunk(2, "user"), chunk(3, "secret"), chunk(4, "iot.example:5683"));
             Ui.Run(() =>
             {
-                MainForm form = Ui.Plugged(22350, DeviceTests.Description(0, 0, 4, 4, 1, 0, 70, 0),
-                    Ui.Reply(0x87, chunk(1, "internet"), chunk(2, "user"), chunk(3, "secret"), chunk(4, "iot.example:5683")),
-                    Ui.Reply(0x07, Ui.Report(0x87)));
+                MainForm form = Ui.Plugged(22350, DeviceTests.Description(0, 0, 4, 4, 1, 0, 70, 0), read, Ui.Reply(0x07, Ui.Report(0x87)));
                 NBConfig shown = null;
                 Ui.Answer<ListEditForm>(dialog =>
                 {
@@ -227,6 +249,17 @@ namespace SmartView.Tests
                 Assert.Equal(new[] { "internet", "user", "secret" }, new[] { shown.APN, shown.User, shown.Password });
                 Assert.Equal(new[] { "\u0001internet\0", "\u0002user\0", "\u0003secret\0", "\u0004iot.other:5684\0" },
                     Ui.Written().Where(r => r[1] == 0x07).Select(r => Encoding.ASCII.GetString(r, 2, 2 + Array.IndexOf(r, (byte)0, 3) - 3)));
+                form.Close();
+
+                // A device that acknowledges only the first field: the second times out with an error.
+                form = Ui.Plugged(22350, DeviceTests.Description(0, 0, 4, 4, 1, 0, 70, 0), read, Ui.Reply(0x07, Ui.Report(0x87)), "07:");
+                TimeOutSoon(form);
+                string error = null;
+                Ui.AnswerMessageBox(DialogResult.OK, text => error = text);
+                Ui.Answer<ListEditForm>(dialog => dialog.AcceptButton.PerformClick());
+                form.buttonNB.PerformClick();
+                Ui.WaitFor(() => error != null);
+                Assert.Equal(2, Ui.Commands().Count(c => c == 0x07));
             });
         }
 
@@ -252,6 +285,18 @@ namespace SmartView.Tests
                 Assert.Equal(Enumerable.Range(0, 32), written.Take(32).Select(r => r[1] == 0x91 ? r[2] : -1));
                 Assert.Equal(new byte[] { 0x12, 1 }.Concat(cp1251.GetBytes("Скв. 2\0")), written[32].Skip(1).Take(9));
                 Assert.Equal(new byte[] { 0x12, 32 }, written[33].Skip(1).Take(2));
+                form.Close();
+
+                // A slot that gets no reply ends the read with an error and no catalog.
+                form = Ui.Plugged(22353, DeviceTests.Description(0, 0, 3, 3, 1, 0, 60, 0), Ui.Reply(0x91, named), "91:", Ui.Reply(0x91, named));
+                TimeOutSoon(form);
+                string error = null;
+                Ui.AnswerMessageBox(DialogResult.OK, text => error = text);
+                Task<List<CatalogItem>> catalog = form.inter.GetCatalog();
+                Ui.WaitFor(() => catalog.IsCompleted);
+                Assert.Null(catalog.Result);
+                Assert.NotNull(error);
+                Assert.Equal(2, Ui.Commands().Count(c => c == 0x91));
             });
         }
 
@@ -303,12 +348,12 @@ namespace SmartView.Tests
         }
 
         [Fact]
-        public void StringToByteArrayTakesTwoUpperCaseHexDigitsAByte()
+        public void StringToByteArrayTakesTwoHexDigitsAByte()
         {
             MethodInfo convert = typeof(Interface).GetMethod("StringToByteArray", BindingFlags.NonPublic | BindingFlags.Static);
             Func<string, byte[]> bytes = text => (byte[])convert.Invoke(null, new object[] { text });
             Assert.Equal(new byte[] { 0x1F, 0xA0 }, bytes("1FA0"));
-            Assert.Equal(new byte[] { 0x10, 0x00 }, bytes("1b0G"));
+            Assert.Equal(new byte[] { 0x1B, 0x00 }, bytes("1b0G"));
             Assert.Null(bytes("ABC"));
             Assert.Null(bytes(""));
         }

@@ -86,6 +86,7 @@ namespace SmartView.Tests
                     new[] { 0, 2, 3, 4, 5, 6, 7 }.Select(i => row.Cells[i].Value));
                 Assert.NotEqual(System.Drawing.Color.White.ToArgb(), sample.color.ToArgb());
                 Assert.Contains(sample.Series, form.chartControl.Series);
+                Assert.Same(sample.DataList, sample.Series.DataSource);
 
                 form.spinDeep.EditValue = 2m;
                 Assert.Equal(0f, form.gridProfiles.Rows[0].Cells[6].Value);

@@ -454,9 +454,8 @@ namespace SmartView.Interfaces
         }
 
         /// <summary>
-        /// Hex string to bytes, two characters per byte. It returns null for odd or empty strings,
-        /// and maps any non-hex character (including lowercase) to 0. For example, "1F" becomes
-        /// 0x1F.
+        /// Hex string to bytes, two characters per byte, in either case. It returns null for odd
+        /// or empty strings, and maps any non-hex character to 0. For example, "1f" becomes 0x1F.
         /// </summary>
         protected static byte[] StringToByteArray(string str)
         {
@@ -493,7 +492,7 @@ namespace SmartView.Interfaces
 
         protected static byte CharToByte(char ch)
         {
-            switch (ch)
+            switch (char.ToUpperInvariant(ch))
             {
                 case '0':
                     return 0x0;
@@ -777,9 +776,14 @@ namespace SmartView.Interfaces
                 bufferOut[1] = (byte)SEND_COMMAND.SET_RADIO_CONFIG;
                 bufferOut[2] = (byte)Lora_Field.APPKEY;
                 // Fields are written one per request, and each must be acknowledged before the
-                // next. The AppKey must hold an even number of hex characters, because
-                // StringToByteArray returns null otherwise.
-                StringToByteArray(loraConfig.AppKey).CopyTo(bufferOut, 3);
+                // next. An empty AppKey, or one of an odd length, is refused before any write.
+                byte[] appKey = StringToByteArray(loraConfig.AppKey);
+                if (appKey == null)
+                {
+                    XtraMessageBox.Show("Неверный ключ AppKey!", "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
+                appKey.CopyTo(bufferOut, 3);
                 blockedInteface = true;
 
                 WriteBuffer();
@@ -856,6 +860,7 @@ namespace SmartView.Interfaces
                 bufferOut[1] = (byte)SEND_COMMAND.SET_RADIO_CONFIG;
                 bufferOut[2] = 0x02;
                 Encoding.ASCII.GetBytes(nbConfig.User).CopyTo(bufferOut, 3);
+                blockedInteface = true;
                 WriteBuffer();
                 tmpbool &= (await WaiteUnblock());
 
@@ -866,6 +871,7 @@ namespace SmartView.Interfaces
                 bufferOut[1] = (byte)SEND_COMMAND.SET_RADIO_CONFIG;
                 bufferOut[2] = 0x03;
                 Encoding.ASCII.GetBytes(nbConfig.Password).CopyTo(bufferOut, 3);
+                blockedInteface = true;
                 WriteBuffer();
                 tmpbool &= (await WaiteUnblock());
 
@@ -876,6 +882,7 @@ namespace SmartView.Interfaces
                 bufferOut[1] = (byte)SEND_COMMAND.SET_RADIO_CONFIG;
                 bufferOut[2] = 0x04;
                 Encoding.ASCII.GetBytes(nbConfig.Server).CopyTo(bufferOut, 3);
+                blockedInteface = true;
                 WriteBuffer();
                 tmpbool &= (await WaiteUnblock());
 
@@ -904,9 +911,9 @@ namespace SmartView.Interfaces
                     bufferOut[2] = i;
                     blockedInteface = true;
                     WriteBuffer();
-                    // The timeout result is ignored, so after a failure the name is read from
-                    // whatever bufferIn last held.
-                    await WaiteUnblock();
+                    // A slot that times out ends the read, so no name is taken from an old reply.
+                    if (!(await WaiteUnblock()))
+                        return null;
                     byte[] tmp_array = new byte[32];
                     bool stringEmpty = true;
                     for (int j = 0; j < 32; j++)
