@@ -57,21 +57,20 @@ namespace SmartView {
 					}
 					numInck = BitConverter.ToUInt32(buffer, 32);
 					countSens = BitConverter.ToUInt16(buffer, 36);
-					int seconds = buffer[38];
+					int hour = buffer[38];
 					//костыль
-					while (seconds >= 24)
+					while (hour >= 24)
 					{
-						// Keeps the byte in 0..23 because it is passed as the hour argument below;
-						// 25 becomes 1.
-						seconds = seconds - 24;
+						// Keeps the hour in 0..23; 25 becomes 1.
+						hour = hour - 24;
 					}
-					int mouth = buffer[39];
+					int minute = buffer[39];
 					int day = buffer[40];
-					int hour = buffer[41];
+					int month = buffer[41];
 					int year = BitConverter.ToUInt16(buffer, 42);
 					try
 					{
-						Time = new DateTime(year, hour, day, seconds, mouth, 0);
+						Time = new DateTime(year, month, day, hour, minute, 0);
 					}
 					catch
 					{

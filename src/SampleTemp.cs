@@ -311,17 +311,17 @@ namespace SmartView {
 					}
 					numString = BitConverter.ToUInt32(buffer, 32);
 					countSens = BitConverter.ToUInt16(buffer, 36);
-					int seconds = buffer[38];
+					int hour = buffer[38];
 					//костыль
-					while (seconds >= 24) {
-						seconds = seconds - 24;
+					while (hour >= 24) {
+						hour = hour - 24;
 					}					
-					int mouth = buffer[39];
+					int minute = buffer[39];
 					int day = buffer[40];
-					int hour = buffer[41];
+					int month = buffer[41];
 					int year = BitConverter.ToUInt16(buffer, 42);
 					try {
-						time = new DateTime(year, hour, day, seconds, mouth, 0);
+						time = new DateTime(year, month, day, hour, minute, 0);
 					} catch {
 						time = DateTime.MinValue;
 					}
