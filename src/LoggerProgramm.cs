@@ -92,22 +92,21 @@ namespace SmartView
         }
 
         /// <summary>
-        /// Code page 1251 is used even though the field is named ascii. The name bytes are decoded
-        /// and encoded with it.
+        /// The name bytes are decoded and encoded with code page 1251.
         /// </summary>
-        System.Text.Encoding ascii = System.Text.Encoding.GetEncoding(1251);
+        System.Text.Encoding cp1251 = System.Text.Encoding.GetEncoding(1251);
         byte[] nameObjectByte = new byte[32];
         public string NameObject
         {
             get
             {
-                return ascii.GetString(nameObjectByte).TrimEnd('\0');
+                return cp1251.GetString(nameObjectByte).TrimEnd('\0');
             }
             set
             {
                 // Only the first 31 bytes are copied and byte 31 always stays zero. Longer names
                 // are cut off, and the name is kept null-terminated on the device.
-                Byte[] name = ascii.GetBytes(value);
+                Byte[] name = cp1251.GetBytes(value);
                 nameObjectByte = new byte[32];
                 for (int i = 0; i < 31; i++)
                 {

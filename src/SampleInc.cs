@@ -5,7 +5,7 @@ using System.Text;
 namespace SmartView {
 	public class SampleInc {
 		[NonSerialized]
-		System.Text.Encoding ascii = Encoding.GetEncoding(1251);
+		System.Text.Encoding cp1251 = Encoding.GetEncoding(1251);
 
 		bool enable = false;
 		byte[] nameObjectByte;
@@ -95,13 +95,13 @@ namespace SmartView {
 			get {
 				// The name is a fixed 32-byte field in code page 1251, so the zero padding is
 				// trimmed on read.
-				string str = ascii.GetString(nameObjectByte);
+				string str = cp1251.GetString(nameObjectByte);
 				return str.TrimEnd('\0');
 			}
 			set {
 				// Bytes past 32 are dropped and shorter names are zero-padded, so long names come
 				// back truncated.
-				byte[] strB = ascii.GetBytes(value);
+				byte[] strB = cp1251.GetBytes(value);
 				nameObjectByte = new byte[32];
 				for (int i = 0; i < 32; i++) {
 					if (i < strB.Length)

@@ -51,7 +51,7 @@ namespace SmartView {
 	[Serializable]
 	public class SampleTemp {
 		[NonSerialized]
-		System.Text.Encoding ascii = Encoding.GetEncoding(1251);
+		System.Text.Encoding cp1251 = Encoding.GetEncoding(1251);
 
 		System.Drawing.Color intColor;
 		bool enable = false;
@@ -150,11 +150,11 @@ namespace SmartView {
 		public string NameObject
 		{
 			get {
-				string str = ascii.GetString(nameObjectByte);
+				string str = cp1251.GetString(nameObjectByte);
 				return str.TrimEnd('\0');
 			}
 			set {
-				byte[] strB = ascii.GetBytes(value);
+				byte[] strB = cp1251.GetBytes(value);
 				nameObjectByte = new byte[32];
 				for (int i = 0; i < 32; i++) {
 					if (i < strB.Length)

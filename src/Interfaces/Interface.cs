@@ -900,7 +900,7 @@ namespace SmartView.Interfaces
         {
             if (IsConnect)
             {
-                Encoding ascii = Encoding.GetEncoding(1251);
+                Encoding cp1251 = Encoding.GetEncoding(1251);
 
                 List<CatalogItem> catalog = new List<CatalogItem>();
                 // The catalog has 32 slots, read one per request. A name made entirely of 0xFF
@@ -921,7 +921,7 @@ namespace SmartView.Interfaces
                         tmp_array[j] = bufferIn[j + 5];
                         stringEmpty &= tmp_array[j] == 0xFF;
                     }
-                    string catalogItemName = stringEmpty ? "" : ascii.GetString(tmp_array);
+                    string catalogItemName = stringEmpty ? "" : cp1251.GetString(tmp_array);
                     catalog.Add(new CatalogItem(i, catalogItemName));
                 }
                 return catalog;
@@ -934,7 +934,7 @@ namespace SmartView.Interfaces
             if (IsConnect)
             {
                 bool tmpRes = true;
-                Encoding ascii = Encoding.GetEncoding(1251);
+                Encoding cp1251 = Encoding.GetEncoding(1251);
 
                 foreach (CatalogItem item in cat)
                 {
@@ -942,7 +942,7 @@ namespace SmartView.Interfaces
                     {
                         // The trailing null byte marks the end of the name for the device. Bytes
                         // of longer earlier names that stay in bufferOut after it are not cleared.
-                        byte[] tmp_array = ascii.GetBytes(item.ObjectName + "\0");
+                        byte[] tmp_array = cp1251.GetBytes(item.ObjectName + "\0");
                         bufferOut[1] = (byte)SEND_COMMAND.WRITE_CATALOG_ITEM;
                         bufferOut[2] = item.Num;
                         for (int i = 0; i < tmp_array.Length; i++)
