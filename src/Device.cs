@@ -168,9 +168,7 @@ namespace SmartView
                 // its own byte order. For example, 3.6 with build 258 gives the bytes 03 06 02 01,
                 // which is 0x01020603 on a little-endian machine.
                 Byte[] b = BitConverter.GetBytes(Build);
-                Int32 result = BitConverter.ToInt32(new Byte[] { Version_High, Version_Low, b[0], b[1] }, 0);
-
-                return result;
+                return BitConverter.ToInt32(new Byte[] { Version_High, Version_Low, b[0], b[1] }, 0);
             }
         }
 
@@ -400,7 +398,7 @@ namespace SmartView
                 // the 45838-record memory.
                 this.CountRecords = BitConverter.ToUInt16(buffer, poz + 36);
                 this.Build = BitConverter.ToUInt16(buffer, poz + 40);
-                this.Battare = (byte)buffer[poz + 42];
+                this.Battare = buffer[poz + 42];
                 this.Memory = MemoryTypeEnum._45838;
                 this.Capacity = CapacityTypeEnum._17;
                 this.Body = BodyTypeEnum.Plastic;
@@ -422,7 +420,7 @@ namespace SmartView
                 this.Version_High = buffer[poz + 40];
                 this.Version_Low = buffer[poz + 41];
                 this.Build = BitConverter.ToUInt16(buffer, poz + 42);
-                this.Battare = (byte)buffer[poz + 44];
+                this.Battare = buffer[poz + 44];
                 this.Memory = MemoryTypeEnum._137518;
                 this.Capacity = CapacityTypeEnum._2;
                 this.Body = BodyTypeEnum.Plastic;
@@ -441,7 +439,7 @@ namespace SmartView
                 this.Version_High = buffer[poz + 38];
                 this.Version_Low = buffer[poz + 39];
                 this.Build = BitConverter.ToUInt16(buffer, poz + 40);
-                this.Battare = (byte)buffer[poz + 42];
+                this.Battare = buffer[poz + 42];
                 byte _flags = buffer[poz + 43];
                 BitArray bitArrayFlags = new BitArray(new byte[] { _flags });
                 this.Memory = MemoryTypeEnum._45838;
@@ -461,7 +459,7 @@ namespace SmartView
                 this.Version_High = buffer[poz + 38];
                 this.Version_Low = buffer[poz + 39];
                 this.Build = BitConverter.ToUInt16(buffer, poz + 40);
-                this.Battare = (byte)buffer[poz + 42];
+                this.Battare = buffer[poz + 42];
                 byte _flags = buffer[poz + 43];
                 BitArray bitArrayFlags = new BitArray(new byte[] { _flags });
                 this.Memory = MemoryTypeEnum._45838;
@@ -483,7 +481,7 @@ namespace SmartView
                 this.Version_High = buffer[poz + 40];
                 this.Version_Low = buffer[poz + 41];
                 this.Build = BitConverter.ToUInt16(buffer, poz + 42);
-                this.Battare = (byte)buffer[poz + 44];
+                this.Battare = buffer[poz + 44];
                 byte _flags = buffer[poz + 45];
                 BitArray bitArrayFlags = new BitArray(new byte[] { _flags });
                 this.Memory = MemoryTypeEnum._45838;
@@ -502,7 +500,7 @@ namespace SmartView
                 this.Version_High = buffer[poz + 38];
                 this.Version_Low = buffer[poz + 39];
                 this.Build = BitConverter.ToUInt16(buffer, poz + 40);
-                this.Battare = (byte)buffer[poz + 42];
+                this.Battare = buffer[poz + 42];
                 byte _flags = buffer[poz + 43];
                 BitArray bitArrayFlags = new BitArray(new byte[] { _flags });
                 // BitArray index 0 is the least significant bit of the flag byte. Bit 0 selects

@@ -54,7 +54,7 @@ namespace SmartView
         {
             get
             {
-                LoggerProgramm Programm = new LoggerProgramm
+                return new LoggerProgramm
                 {
                     dateTime = this.EditValue,
                     counter = Convert.ToByte(this.spinEdit.EditValue),
@@ -65,8 +65,6 @@ namespace SmartView
                     EnableRadioProgramm = this.toggleSwitch.IsOn,
                     EnableProgramm = this.toggleSwitchProgramm.IsOn
                 };
-
-                return Programm;
             }
             set
             {
@@ -172,8 +170,7 @@ namespace SmartView
                 int day = this.comboBoxEdit.SelectedIndex != 3 ? DateTime.Now.Day : (this.timeEdit.Time.Day > 28 ? 28 : this.timeEdit.Time.Day);
                 // Year and month always come from the current date, and seconds are dropped. Only
                 // the day (in month mode), hour and minute come from the editor.
-                DateTime value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, day, this.timeEdit.Time.Hour, this.timeEdit.Time.Minute, 0 );
-                return value;
+                return new DateTime(DateTime.Now.Year, DateTime.Now.Month, day, this.timeEdit.Time.Hour, this.timeEdit.Time.Minute, 0);
             }
             set
             {

@@ -68,7 +68,7 @@ namespace SmartView
                 // The high nibble holds the enable flag and the low nibble holds the mask. For
                 // example, 0x22 gives enabled with day.
                 EnableProgramm = (buffer[19] & 0b11110000) > 0;
-                maskType = (MaskType)(byte)(buffer[19] & 0b00001111);
+                maskType = (MaskType)(buffer[19] & 0b00001111);
                 counter = (byte)(buffer[20] + 1);
                 dateTime = new DateTime(year, mon, d, ms, m, 0);
                 // An invalid start date does not abort parsing. It falls back to ten minutes from

@@ -136,7 +136,7 @@ namespace SmartView {
 			byte[] buffer = new byte[32 + 28];
 			nameObjectByte.CopyTo(buffer, 0);
 			BitConverter.GetBytes(numInck).CopyTo(buffer, 32);
-			BitConverter.GetBytes((long)Time.Ticks).CopyTo(buffer, 36);
+			BitConverter.GetBytes(Time.Ticks).CopyTo(buffer, 36);
 			BitConverter.GetBytes(X).CopyTo(buffer, 44);
 			BitConverter.GetBytes(Y).CopyTo(buffer, 48);
 			BitConverter.GetBytes(Z).CopyTo(buffer, 52);

@@ -273,8 +273,8 @@ namespace SmartView {
 			nameObjectByte = tr.obj_name;
 			numString = tr.chainID;
 			countSens = tr.sensorCount;
-			time = new DateTime((int)tr.dateTime.year, (int)tr.dateTime.mon,
-				(int)tr.dateTime.day, (int)tr.dateTime.tm_hour, (int)tr.dateTime.tm_min, 0);
+			time = new DateTime(tr.dateTime.year, tr.dateTime.mon,
+				tr.dateTime.day, tr.dateTime.tm_hour, tr.dateTime.tm_min, 0);
 			dataList = new List<ZamerTemp>();
 		}
 		/// <summary>
@@ -392,21 +392,17 @@ namespace SmartView {
 				return dataList[0].Temp;
 			}
 			else if (dataList[0].Deep > deep) {
-				float temp = GetIntropolation(dataList[0].Deep, dataList[1].Deep, dataList[0].Temp, dataList[1].Temp, deep);
-				return temp;
+				return GetIntropolation(dataList[0].Deep, dataList[1].Deep, dataList[0].Temp, dataList[1].Temp, deep);
 			}
 			else if (dataList[n].Deep < deep) {
-				float temp = GetIntropolation(dataList[n - 1].Deep, dataList[n].Deep, dataList[n - 1].Temp, dataList[n].Temp, deep);
-				return temp;
+				return GetIntropolation(dataList[n - 1].Deep, dataList[n].Deep, dataList[n - 1].Temp, dataList[n].Temp, deep);
 			}
 			else if (dataList[n].Deep == deep) {
-				float temp = dataList[n].Temp;
-				return temp;
+				return dataList[n].Temp;
 			} else {
 				for (int i = 0; i < dataList.Count - 1; i++) {
 					if ((dataList[i].Deep <= deep) && (dataList[i + 1].Deep > deep)) {
-						float temp = GetIntropolation(dataList[i].Deep, dataList[i + 1].Deep, dataList[i].Temp, dataList[i + 1].Temp, deep);
-						return temp;
+						return GetIntropolation(dataList[i].Deep, dataList[i + 1].Deep, dataList[i].Temp, dataList[i + 1].Temp, deep);
 					}
 				}
 				return float.NaN;

@@ -177,7 +177,7 @@ namespace SmartView.Interfaces
                     int month = bufferIn[9];
                     // The device sends a two-digit year, so 24 becomes 2024. An out-of-range field
                     // throws and falls back to the PC clock.
-                    int year = 2000 + (int)bufferIn[10];
+                    int year = 2000 + bufferIn[10];
                     try
                     {
                         deviceTime = new DateTime(year, month, date, hour, min, sec);
@@ -221,13 +221,13 @@ namespace SmartView.Interfaces
                             {
                                 SampleTemp sample = new SampleTemp(bufZamer, false, device.ZamerCountByte);
                                 if (!sample.IsEmpty) samplesTemp.Add(sample);
-                                samplesCount = Convert.ToInt32(samplesTemp.Count);
+                                samplesCount = samplesTemp.Count;
                             }
                             else if (IsInclinometr)
                             {
                                 SampleInc sample = new SampleInc(bufZamer, false);
                                 if (!sample.IsEmpty) samplesInc.Add(sample);
-                                samplesCount = Convert.ToInt32(samplesInc.Count);
+                                samplesCount = samplesInc.Count;
                             }
 
                             countReciveSamples++;
@@ -282,7 +282,7 @@ namespace SmartView.Interfaces
                             countReciveSamples++;
                             try
                             {
-                                DevExpress.XtraSplashScreen.SplashScreenManager.Default?.SendCommand(SplashScreen1.SplashScreenCommand.setProgress, Convert.ToInt32(samplesCount));
+                                DevExpress.XtraSplashScreen.SplashScreenManager.Default?.SendCommand(SplashScreen1.SplashScreenCommand.setProgress, samplesCount);
                             }
                             catch { }
 
@@ -370,32 +370,29 @@ namespace SmartView.Interfaces
                         // must come last because it releases the wait.
                         byte lora_Field = bufferIn[5];
                         string str;
-                        ushort buff_ushort;
 
                         switch (lora_Field)
                         {
-                            case (byte)SmartView.Interfaces.Interface.Lora_Field.APPEUI:
+                            case (byte)Lora_Field.APPEUI:
                                 loraConfig = new LoraConfig();
                                 str = String.Empty;
                                 for (int i = 0; i < 8; i++) str += bufferIn[i + 6].ToString("X2");
                                 loraConfig.AppEUI = str;
                                 break;
-                            case (byte)SmartView.Interfaces.Interface.Lora_Field.DEVEUI:
+                            case (byte)Lora_Field.DEVEUI:
                                 str = String.Empty;
                                 for (int i = 0; i < 8; i++) str += bufferIn[i + 6].ToString("X2");
                                 loraConfig.DevEUI = str;
                                 break;
-                            case (byte)SmartView.Interfaces.Interface.Lora_Field.APPKEY:
+                            case (byte)Lora_Field.APPKEY:
                                 str = String.Empty;
                                 for (int i = 0; i < 16; i++) str += bufferIn[i + 6].ToString("X2");
                                 loraConfig.AppKey = str;
                                 break;
-                            case (byte)SmartView.Interfaces.Interface.Lora_Field.RX1DELAY:
-                                buff_ushort = BitConverter.ToUInt16(bufferIn, 6);
+                            case (byte)Lora_Field.RX1DELAY:
                                 loraConfig.Rx_Delay = BitConverter.ToUInt16(bufferIn, 6);
                                 break;
-                            case (byte)SmartView.Interfaces.Interface.Lora_Field.JOIN_ACCEPT_DELAY1:
-                                buff_ushort = BitConverter.ToUInt16(bufferIn, 6);
+                            case (byte)Lora_Field.JOIN_ACCEPT_DELAY1:
                                 loraConfig.Join_Delay = BitConverter.ToUInt16(bufferIn, 6);
                                 blockedInteface = false;
                                 break;

@@ -34,8 +34,7 @@ namespace SmartView.Interfaces.LowLevel
 
         public static bool DisconnectFromHID()
         {
-            bool result = false;
-            result = NativeMethods.hidDisconnect();
+            bool result = NativeMethods.hidDisconnect();
 
             NativeMethods.SetWindowLong(FWinHandle, GWL_WNDPROC, FPrevWinProc);
             return result;
@@ -61,8 +60,7 @@ namespace SmartView.Interfaces.LowLevel
                         break;
                 }
             }
-            int result = NativeMethods.CallWindowProc(FPrevWinProc, pHWnd, pMsg, wParam, lParam);
-            return result;
+            return NativeMethods.CallWindowProc(FPrevWinProc, pHWnd, pMsg, wParam, lParam);
         }
 
         public static bool USBWrite(int lParam, byte[] pData, bool isConnect)
@@ -74,8 +72,7 @@ namespace SmartView.Interfaces.LowLevel
             if (!isConnect)
                 return false;
 
-            bool result = NativeMethods.hidWrite(lParam, ref pData[0]);
-            return result;
+            return NativeMethods.hidWrite(lParam, ref pData[0]);
         }
 
         public static bool hidIsAvailable(int VID, int PID)
