@@ -93,8 +93,8 @@ namespace SmartView {
 			get {
 				if (float.IsNaN(DeepIntegral) || float.IsInfinity(DeepIntegral))
 					DeepIntegral = 0.0F;
-				List<ZamerTemp> list2 = dataList.FindAll(x => x.Deep >= DeepIntegral);
-				if (list2.Count == 0)
+				List<ZamerTemp> deeper = dataList.FindAll(x => x.Deep >= DeepIntegral);
+				if (deeper.Count == 0)
 					return float.NaN;
 				float z_start = DeepIntegral;
 				float z_finish = dataList.Last().Deep;
@@ -104,34 +104,34 @@ namespace SmartView {
 				if (z_start == z_finish)
 					return GetTemp(z_start);
 				else {
-					if (list2.Count == 0)
+					if (deeper.Count == 0)
 						dh = (z_finish - z_start) / 2.0F;
-					else if (list2.Count == 1)
-						dh = (z_finish - list2[0].Deep) > (list2[0].Deep - z_start) ? (list2[0].Deep - z_start) : (z_finish - list2[0].Deep);
+					else if (deeper.Count == 1)
+						dh = (z_finish - deeper[0].Deep) > (deeper[0].Deep - z_start) ? (deeper[0].Deep - z_start) : (z_finish - deeper[0].Deep);
 					else {
 						// The step is the smallest positive gap between the start, the readings
 						// and the end. For a start of 1 and depths 1, 1.5 and 3, the step is 0.5,
 						// n is 4, and the loop samples 1, 1.5, 2, 2.5 and 3.
-						dh = list2[0].Deep - z_start > 0 ? list2[0].Deep - z_start : 10000000.0F;
-						for (int i = 1; i < list2.Count; i++) {
-							if (list2[i].Deep - list2[i - 1].Deep < dh && (list2[i].Deep - list2[i - 1].Deep > 0))
-								dh = list2[i].Deep - list2[i - 1].Deep;
+						dh = deeper[0].Deep - z_start > 0 ? deeper[0].Deep - z_start : 10000000.0F;
+						for (int i = 1; i < deeper.Count; i++) {
+							if (deeper[i].Deep - deeper[i - 1].Deep < dh && (deeper[i].Deep - deeper[i - 1].Deep > 0))
+								dh = deeper[i].Deep - deeper[i - 1].Deep;
 						}
-						if (z_finish - list2.Last().Deep < dh && z_finish - list2.Last().Deep > 0)
-							dh = z_finish - list2.Last().Deep;
+						if (z_finish - deeper.Last().Deep < dh && z_finish - deeper.Last().Deep > 0)
+							dh = z_finish - deeper.Last().Deep;
 					}
 					if (dh == 0)
 						dh = (z_finish - z_start) / 2.0F;
 					int n = (int)Math.Round((z_finish - z_start) / dh);
 					float h = (z_finish - z_start) / n;
 					float dT = 0;
-					int n2 = 0;
+					int points = 0;
 					while (z_start <= z_finish) {
 						dT += GetTemp(z_start);
-						n2++;
+						points++;
 						z_start += h;
 					}
-					dT /= n2;
+					dT /= points;
 					return System.Convert.ToSingle(Math.Round(dT, 1));
 				}
 			}

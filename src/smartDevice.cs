@@ -30,7 +30,7 @@ namespace SmartView
         public byte[] LoggerName;
         public ushort SavedRecords; //!< Saved records count for current timer setup
         public byte ver_hi;        //!< firmware version high byte
-        public byte vel_lo;        //!< firmware version low byte
+        public byte ver_lo;        //!< firmware version low byte
         public ushort build;       //!< build number
         public byte battPercent;   //!< Battery charge
         public byte bitConfig;

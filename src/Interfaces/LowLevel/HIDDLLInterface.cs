@@ -85,9 +85,9 @@ namespace SmartView.Interfaces.LowLevel
             return NativeMethods.hidGetHandle(VID, PID);
         }
 
-        public static void hidSetReadNotify(int lParam, bool vailable)
+        public static void hidSetReadNotify(int lParam, bool available)
         {
-            NativeMethods.hidSetReadNotify(lParam, vailable);
+            NativeMethods.hidSetReadNotify(lParam, available);
         }
 
         public static int hidGetVendorID(int lParam)
