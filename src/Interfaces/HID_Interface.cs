@@ -143,7 +143,7 @@ namespace SmartView.Interfaces
             if (IsConnect)
             {
                 // A fresh array each read, so bytes from an earlier report never carry into Parse.
-                bufferIn = new byte[65];
+                bufferIn = new byte[bufferSizeInt];
                 LowLevel.HIDDLLInterface.hidRead(handle, ref bufferIn[0]);
                 Parse();
             }

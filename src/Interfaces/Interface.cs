@@ -57,7 +57,7 @@ namespace SmartView.Interfaces
         /// 65 bytes is a 64-byte HID payload plus the leading report byte at index 0. Commands
         /// always start at index 1.
         /// </summary>
-        static int bufferSizeInt = 65;
+        protected static int bufferSizeInt = 65;
 
         public byte[] bufferIn = new byte[bufferSizeInt];
         public byte[] bufferOut = new byte[bufferSizeInt];
