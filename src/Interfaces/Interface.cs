@@ -74,7 +74,7 @@ namespace SmartView.Interfaces
         /// packet with index 0 comes in.
         /// </summary>
         private byte[] bufZamer;
-        private byte[] tmpBuff;
+        private byte[] nbBuffer;
 
         public Interface(MainForm parrent)
         {
@@ -407,22 +407,22 @@ namespace SmartView.Interfaces
                         switch (nb_Field)
                         {
                             case 0x01:
-                                tmpBuff = new byte[160];
+                                nbBuffer = new byte[160];
                                 for (int i = 0; i < bufferIn[2]; i++)
-                                    tmpBuff[i + 32] = bufferIn[i + 6];
+                                    nbBuffer[i + 32] = bufferIn[i + 6];
                                 break;
                             case 0x02:
                                 for (int i = 0; i < bufferIn[2]; i++)
-                                    tmpBuff[i + 64] = bufferIn[i + 6];
+                                    nbBuffer[i + 64] = bufferIn[i + 6];
                                 break;
                             case 0x03:
                                 for (int i = 0; i < bufferIn[2]; i++)
-                                    tmpBuff[i + 96] = bufferIn[i + 6];
+                                    nbBuffer[i + 96] = bufferIn[i + 6];
                                 break;
                             case 0x04:
                                 for (int i = 0; i < bufferIn[2]; i++)
-                                    tmpBuff[i + 128] = bufferIn[i + 6];
-                                nbConfig = new NBConfig(tmpBuff);
+                                    nbBuffer[i + 128] = bufferIn[i + 6];
+                                nbConfig = new NBConfig(nbBuffer);
                                 blockedInteface = false;
                                 break;
                         }
